@@ -32,6 +32,7 @@ public class DeathUi :
 
     public override void OnShow()
     {
+        MonetizeLogic.inst.ConfirmAboutPlayerDeath();
         JackUtils.ControllActive(gameOverText, false);
         JackUtils.ControllActive(respawn, false);
         JackUtils.ControllActive(restart, false);

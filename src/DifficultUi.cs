@@ -21,6 +21,7 @@ public class DifficultUi :
 
     public void OnClickBackPlane()
     {
+        Difficulty.levelNum = GetLevel();
         ViewController.ShowViewItem("UI/MainMenu");
     }
 

@@ -48,5 +48,8 @@ public class PurchaserManager :
     void Start()
     {
         Purchaser.inst.Start();
+        btnUnlock.GetComponent<Button>().onClick.AddListener(Purchaser.inst.BuyUnlock);
+        btnRestore.GetComponent<Button>().onClick.AddListener(Purchaser.inst.RestorePurchases);
+        MonetizeLogic.inst.ShowInterstitialAfterExitToMainMenu(this);
     }
 }

@@ -42,7 +42,8 @@ namespace Unity.ActionObjects
         private void ApplyIsDropped(bool value)
         {
             // These trigger names must exist as Animator parameters.
-            animScene.anim.SetTrigger(value ? "NowCrushed" : "NotCrushed");
+            if (animScene != null)
+                animScene.anim.SetTrigger(value ? "NowCrushed" : "NotCrushed");
         }
     
         private void Awake()

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Actions
+{
+    public abstract class ActionObject : MonoBehaviour
+    {
+        public abstract void Interact();
+    }
+}

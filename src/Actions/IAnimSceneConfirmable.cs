@@ -1,0 +1,7 @@
+namespace Actions
+{
+    public interface IAnimSceneConfirmable
+    {
+        void OnAnimSceneAction();
+    }
+}

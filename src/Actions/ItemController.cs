@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Actions
+{
+    public class ItemController : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Config
+{
+    public class StepmotherConfig
+    {
+        public float SlowStepmother = 1;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Controllers.Buttons
+{
+    public class WalkingModeBtn : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Controllers
+{
+    public class CameraRotateController : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,5 @@
+public class DifficultyLevel
+{
+    public float motherSpd;
+    public float enteranceDelay;
+}

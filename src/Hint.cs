@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Hint : MonoBehaviour
+{
+    public bool isNeedToShow = true;
+}

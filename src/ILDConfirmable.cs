@@ -1,0 +1,4 @@
+public interface ILDConfirmable
+{
+    void ConfrimValueChanged(bool value);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Unity
+{
+    public class InformingRingScript : MonoBehaviour
+    {
+    }
+}
