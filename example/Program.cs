@@ -51,10 +51,12 @@ public static class Program
 
     static void Click(string name)
     {
-        var o = Object.FindObjectsOfType<Transform>(false).Select(t => t.gameObject).FirstOrDefault(g => g.name == name && Shown(g));
-        var toggle = o == null ? null : o.GetComponent<Toggle>();
+        var o = GameObject.Find(name);
+        var toggle = o && Shown(o) ? o.GetComponent<Toggle>() : null;
+        var button = o && Shown(o) ? o.GetComponent<Button>() : null;
+        // A toggle of a group stays on when clicked again.
         if (toggle) toggle.isOn = !toggle.isOn || toggle.group;
-        else if (o && o.GetComponent<Button>()) o.GetComponent<Button>().onClick.Invoke();
+        else if (button) button.onClick.Invoke();
         else Console.WriteLine("No shown button or toggle " + name);
     }
 

@@ -160,6 +160,9 @@ public class GameplayTests : GameTest
             speech.Patrol();
             played.Add(speech.auSrc.clip.name);
         }
+        LocalizationManager.CurrentLanguage = "French";
+        speech.Patrol();
+        Assert.EndsWith(".en", speech.auSrc.clip.name);
         LocalizationManager.CurrentLanguage = "Russian";
         speech.Patrol();
         LocalizationManager.CurrentLanguage = "English";

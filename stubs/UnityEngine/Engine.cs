@@ -105,7 +105,6 @@ namespace UnityEngine
         readonly int sceneBuildIndex;
 
         public float progress { get; private set; }
-        public bool isDone { get; private set; }
 
         internal AsyncOperation(int sceneBuildIndex)
         {
@@ -123,7 +122,6 @@ namespace UnityEngine
             }
             pending.Remove(this);
             progress = 1;
-            isDone = true;
             SceneManagement.SceneManager.LoadScene(sceneBuildIndex);
         }
     }

@@ -25,8 +25,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => PlayerLoop.Destroy((GameObject)obj);
 
-        public static void DontDestroyOnLoad(Object target) =>
-            (target as GameObject ?? ((Component)target).gameObject).keep = true;
+        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).keep = true;
 
         public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object =>
             GameObject.all.Where(g => includeInactive || g.activeSelf).SelectMany(g => g.components).OfType<T>().ToArray();
