@@ -13,7 +13,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
-        public static int frameCount { get; internal set; }
+        internal static int frameCount { get; set; }
     }
 
     public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsEditor, IPhonePlayer, LinuxPlayer, LinuxEditor }
