@@ -39,6 +39,6 @@ public class SMspd : MonoBehaviour
 
     private void OnEnable()
     {
-        toggle.isOn = (_stepmotherConfig.SlowStepmother == 1 ? 0 : 1) == 1;
+        toggle.isOn = _stepmotherConfig.SlowStepmother != 1;
     }
 }
