@@ -137,12 +137,6 @@ public class StMotherSpeach : MonoBehaviour
                 nums.Add(ints[ind]);
                 ints.RemoveAt(ind);
             }
-
-            string s = "";
-            foreach (var item in nums)
-            {
-                s += " " + item;
-            }
         }
 
         private int curNum = 0;
@@ -153,8 +147,7 @@ public class StMotherSpeach : MonoBehaviour
                 MakeNums();
                 curNum = 0;
             }
-            int tmpNum = curNum;
-            var ph = phrasesList[nums[tmpNum]];
+            var ph = phrasesList[nums[curNum]];
             curNum++;
 
             if (ph != null)
